@@ -16,11 +16,12 @@ namespace Autodesk.Revit
         public static void Main(string[] args)
         {
             ExternalCommandData commandData = Open(args[1]);
+            string folder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+            XElement[] addIns = XDocument.Load(args[0]).Root.Elements("AddIn").Where(a => (string)a.Attribute("Type") == "Command").ToArray();
             foreach (string name in args.Skip(2))
             {
-                XElement addIn = XDocument.Load(args[0]).Root.Elements("AddIn").Single(a => (string)a.Attribute("Type") == "Command" && ((string)a.Element("FullClassName")).EndsWith("." + name));
-                string assembly = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(args[0])), (string)addIn.Element("Assembly"));
-                object command = Assembly.LoadFrom(assembly).CreateInstance((string)addIn.Element("FullClassName"));
+                XElement addIn = addIns.Single(a => ((string)a.Element("FullClassName")).EndsWith("." + name));
+                object command = Assembly.LoadFrom(Path.Combine(folder, (string)addIn.Element("Assembly"))).CreateInstance((string)addIn.Element("FullClassName"));
                 string message = "";
                 if (((IExternalCommandAvailability)command).IsCommandAvailable(commandData.Application, new CategorySet()))
                     Console.WriteLine((name + ": " + ((IExternalCommand)command).Execute(commandData, ref message, new ElementSet()) + " " + message).TrimEnd());
