@@ -36,7 +36,7 @@ namespace WelviVio.Command
 
                 // The false flag is the only difference from the last-results command, which
                 // passes true.
-                WelviVio.WDPartManage.FormCheckingComponents frmCheckComponents = new WelviVio.WDPartManage.FormCheckingComponents(cmdData.Application,false);
+                using WelviVio.WDPartManage.FormCheckingComponents frmCheckComponents = new WelviVio.WDPartManage.FormCheckingComponents(cmdData.Application,false);
                 DialogResult result = DialogResult.OK;
                 // The same form instance is reshown until it returns Cancel. Abort means the user
                 // asked to highlight elements: the dialog closes, the chosen elements blink, and

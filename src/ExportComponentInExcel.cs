@@ -45,7 +45,7 @@ namespace WelviVio.Command
 
                 #endregion
 
-                FormSelectExportAddress form = new FormSelectExportAddress(uiDoc);
+                using FormSelectExportAddress form = new FormSelectExportAddress(uiDoc);
                 // Any result other than OK skips the export and falls through to Succeeded, so
                 // closing the dialog is not an error.
                 if (form.ShowDialog() == DialogResult.OK)

@@ -36,7 +36,7 @@ namespace WelviVio.Command
 
                 // The true flag opens the dialog on the last check's results rather than starting
                 // a new check.
-                WelviVio.WDPartManage.FormCheckingComponents frmCheckComponents = new WelviVio.WDPartManage.FormCheckingComponents(cmdData.Application,true);
+                using WelviVio.WDPartManage.FormCheckingComponents frmCheckComponents = new WelviVio.WDPartManage.FormCheckingComponents(cmdData.Application,true);
                 DialogResult result = DialogResult.OK;
                 // The dialog reopens after each Abort, when the chosen elements blink, until it
                 // returns Cancel.
