@@ -31,7 +31,6 @@ namespace WelviVio.Command
             try
             {
                 UIDocument uiDoc = cmdData.Application.ActiveUIDocument;
-                Document doc = uiDoc.Document;
 
 
                 // The false flag is the only difference from the last-results command, which

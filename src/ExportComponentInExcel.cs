@@ -31,7 +31,6 @@ namespace WelviVio.Command
             try
             {
                 UIDocument uiDoc = cmdData.Application.ActiveUIDocument;
-                Document revitDoc = uiDoc.Document;
 
                 #region  检查路径
                 UserSetting userSetting = new UserSetting();

@@ -31,7 +31,6 @@ namespace WelviVio.Command
             try
             {
                 UIDocument uiDoc = cmdData.Application.ActiveUIDocument;
-                Document doc = uiDoc.Document;
 
 
                 // The true flag opens the dialog on the last check's results rather than starting
