@@ -63,7 +63,7 @@ namespace WelviVio.Command
                     }
                     else if (form.radioButton2.Checked)
                     {
-                        searcher.ExportExcelFormFilePath(form.GetOpenFilePath(), form.GetExcelAddress(), form.GetExcelName(), true);
+                        searcher.ExportExcelFromFilePath(form.GetOpenFilePath(), form.GetExcelAddress(), form.GetExcelName(), true);
                     }
                 }
                 return Result.Succeeded;

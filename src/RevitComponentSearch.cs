@@ -36,7 +36,7 @@ namespace WelviVio.WDPartManage
         }
 
         /// <summary>导出到已有Excel的第一个工作表</summary>
-        public void ExportExcelFormFilePath(string filePath, string excelAddress, string excelName, bool isAppend)
+        public void ExportExcelFromFilePath(string filePath, string excelAddress, string excelName, bool isAppend)
         {
             IWorkbook workbook = WorkbookFactory.Create(new MemoryStream(File.ReadAllBytes(filePath)));
             WriteComponents(workbook, workbook.GetSheetAt(0), excelAddress, excelName, isAppend);
