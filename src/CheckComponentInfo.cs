@@ -75,29 +75,29 @@ namespace WelviVio.Command
 
             // Blinks the given ids in the active view; the list comes from the form's current
             // selection.
-            HYTwinkle t = new HYTwinkle
+            HYTwinkle twinkle = new HYTwinkle
             {
                 View = uiDoc.ActiveView,
                 Ids =  ElementIds
             };
-            t.Start();
+            twinkle.Start();
             // IsUserCancel always returns true, so the blinking is always disposed once the pick
             // prompt ends.
             if (IsUserCancel(uiDoc))
             {
-                t.Dispose();
+                twinkle.Dispose();
             }
             return true;
         }
 
-        bool IsUserCancel(UIDocument o)
+        bool IsUserCancel(UIDocument uiDoc)
         {
             try
             {
                 // PickObject with ObjectType.Nothing cannot pick anything, so it only waits for
                 // the user to finish or cancel. Cancelling throws, and the catch below turns that
                 // into true as well.
-                o.Selection.PickObject(ObjectType.Nothing, "继续选中,取消闪烁");
+                uiDoc.Selection.PickObject(ObjectType.Nothing, "继续选中,取消闪烁");
                 return true;
             }
             catch (Exception)

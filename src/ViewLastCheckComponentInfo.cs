@@ -73,28 +73,28 @@ namespace WelviVio.Command
         {
 
             // Highlights the form's selected element ids in the view that is active right now.
-            HYTwinkle t = new HYTwinkle
+            HYTwinkle twinkle = new HYTwinkle
             {
                 View = uiDoc.ActiveView,
                 Ids =  ElementIds
             };
-            t.Start();
+            twinkle.Start();
             // This is always true, so the blinker is disposed when the prompt ends and control
             // goes back to the reopened dialog.
             if (IsUserCancel(uiDoc))
             {
-                t.Dispose();
+                twinkle.Dispose();
             }
             return true;
         }
 
-        bool IsUserCancel(UIDocument o)
+        bool IsUserCancel(UIDocument uiDoc)
         {
             try
             {
                 // No object type can be picked, so this only blocks until the user cancels. The
                 // thrown exception is swallowed, and both paths return true.
-                o.Selection.PickObject(ObjectType.Nothing, "继续选中,取消闪烁");
+                uiDoc.Selection.PickObject(ObjectType.Nothing, "继续选中,取消闪烁");
                 return true;
             }
             catch (Exception)
