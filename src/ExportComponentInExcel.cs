@@ -57,11 +57,11 @@ namespace WelviVio.Command
                     // The two radio buttons pick the target: the first writes a new sheet with the
                     // last flag false, the second writes into the file the user opened with the
                     // flag true. If neither is checked, nothing is exported.
-                    if (form.radioButton1.Checked)
+                    if (form.radioButtonNewExcel.Checked)
                     {
                         searcher.ExportExcel( form.GetSheetName(),form.GetExcelAddress(), form.GetExcelName(), false);
                     }
-                    else if (form.radioButton2.Checked)
+                    else if (form.radioButtonOpenExcel.Checked)
                     {
                         searcher.ExportExcelFromFilePath(form.GetOpenFilePath(), form.GetExcelAddress(), form.GetExcelName(), true);
                     }

@@ -11,10 +11,10 @@ namespace WelviVio.WDPartManage
     public class FormSelectExportAddress : Form
     {
         /// <summary>新建Excel</summary>
-        public RadioButton radioButton1 = new RadioButton { Text = "新建Excel", Checked = true };
+        public RadioButton radioButtonNewExcel = new RadioButton { Text = "新建Excel", Checked = true };
 
         /// <summary>导出到已有Excel</summary>
-        public RadioButton radioButton2 = new RadioButton { Text = "导出到已有Excel" };
+        public RadioButton radioButtonOpenExcel = new RadioButton { Text = "导出到已有Excel" };
 
         private readonly TextBox textBoxSheetName = new TextBox { Text = "Sheet1" };
         private readonly TextBox textBoxOpenFilePath = new TextBox();
@@ -44,8 +44,8 @@ namespace WelviVio.WDPartManage
                     textBoxExcelAddress.Text = dialog.SelectedPath;
             };
 
-            AddRow(0, radioButton1, textBoxSheetName, null);
-            AddRow(1, radioButton2, textBoxOpenFilePath, buttonOpenFile);
+            AddRow(0, radioButtonNewExcel, textBoxSheetName, null);
+            AddRow(1, radioButtonOpenExcel, textBoxOpenFilePath, buttonOpenFile);
             AddRow(2, new Label { Text = "导出目录" }, textBoxExcelAddress, buttonExcelAddress);
             AddRow(3, new Label { Text = "文件名" }, textBoxExcelName, null);
 

@@ -103,7 +103,7 @@ public class CommandTests
         Assert.Equal(new[] { "ID,类别,名称" }.Concat(Rows), Lines(created));
         Start(Model, "ExportComponentInExcel", f =>
         {
-            ((FormSelectExportAddress)f).radioButton2.Checked = true;
+            ((FormSelectExportAddress)f).radioButtonOpenExcel.Checked = true;
             f.Controls.OfType<TextBox>().ElementAt(1).Text = created;
             f.Controls.OfType<TextBox>().Last().Text = "新.xlsx";
             Click(f, "确定");
